@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class AnimationStart : MonoBehaviour
+{
+    private Animator anim;
+    // Start is called before the first frame update
+    void Start()
+    {
+        anim = gameObject.GetComponent<Animator>();
+        // The integer upper bound is exclusive, giving 0..20, so speed is 0.90 to 1.10.
+        float a = (Random.Range(0,21)-10)/100f;
+
+        anim.speed = 1+a;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
