@@ -55,6 +55,13 @@ public class GameCons : MonoBehaviour {
 	public static int playerOneLayerMask = 1<<11;
 	public static int playerTwoLayerMask = 1<<12;
 
+	/// <summary>
+	/// Board cell codes: an unowned tile, player one's and player two's.
+	/// </summary>
+	public static int OBJECT_ZERO = 0;
+	public static int OBJECT_ONE = 1;
+	public static int OBJECT_TWO = 2;
+
 	public static float botMovingCooldown = 0.1f;
 	public static float botArrowAimTime = 0.05f;
 	public static float botLag = 0;
