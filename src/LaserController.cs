@@ -69,13 +69,11 @@
 				coll.gameObject.SendMessage("respawn");
                 if(coll.gameObject.tag == "PlayerOne")
                 {
-                    // Laser knockouts are added to the same arrow death counters, so the stats do
-                    // not separate the two causes.
-                    BoardController.statDeathArrowOne++;
+                    BoardController.statDeathLaserOne++;
                 }
                 else if(coll.gameObject.tag == "PlayerTwo")
                 {
-                    BoardController.statDeathArrowTwo++;
+                    BoardController.statDeathLaserTwo++;
                 }
 			}
 	    }

@@ -35,11 +35,17 @@ public static class Program {
 					Console.Error.WriteLine("unknown key: " + word);
 				}
 			}
+			string level = Application.loadedLevelName;
 			for(int i = 0; i < frames; i++){
 				Input.setFrame(keys, axes);
 				Engine.runFrame();
 				keys.Clear();
 				axes.Clear();
+			}
+			// A level loaded at the end of the last frame shows once its first frame has run.
+			if(Application.loadedLevelName != level){
+				Input.setFrame(keys, axes);
+				Engine.runFrame();
 			}
 			Console.Write(TextRenderer.draw());
 		}

@@ -26,7 +26,7 @@ namespace UnityEngine
 		static string pendingLevel;
 
 		public static int frameCount { get; private set; }
-		public static int errorCount { get; internal set; }
+		public static int errorCount { get; set; }
 		public static IReadOnlyList<GameObject> objects { get { return scene; } }
 
 		internal static void add(GameObject go)

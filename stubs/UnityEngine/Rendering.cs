@@ -81,7 +81,7 @@ namespace UnityEngine
 	}
 
 	// Draws the scene as text: its name and time, every GUIText's text, and the main camera's view
-	// with two characters to a world unit each way, each showing the letter of the frontmost sprite (lowest z) there.
+	// with two characters to a world unit each way, each showing the letter of the frontmost sprite (lowest z; the first drawn of equals) there.
 	public static class TextRenderer
 	{
 		public static string draw()
@@ -110,7 +110,7 @@ namespace UnityEngine
 					for (int c = 0; c < cols; c++)
 					{
 						float x = left + 0.25f + c * 0.5f;
-						if (x < t.position.x - halfW || x >= t.position.x + halfW || t.position.z > depth[r, c]) continue;
+						if (x < t.position.x - halfW || x >= t.position.x + halfW || t.position.z >= depth[r, c]) continue;
 						depth[r, c] = t.position.z;
 						map[r, c] = s.sprite.glyph;
 					}
