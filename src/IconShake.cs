@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class IconShake : MonoBehaviour {
 
-	public float shakeIntensity = 0.3f;
+	public float shakeIntensity = 0.5f;
 	private float shakeTime;
 	private Vector3 restPos;
 

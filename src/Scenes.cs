@@ -189,16 +189,17 @@ public static class Scenes {
 	static void variantSelection(){
 		camera();
 		VariantsController menu = new GameObject("Variants").AddComponent<VariantsController>();
-		menu.selected = make("cursor", new Vector3(-6, 2, 1), sprite("cursor", '+', 1.6f, 1.6f));
-		Pulse pulse = menu.selected.AddComponent<Pulse>();
-		pulse.speed = 1;
-		pulse.maxSize = 1.3f;
 		menu.iconBomb = icon("bomb", 0, 0); menu.iconBombSprite = sprite("bomb_off", 'b'); menu.iconBombOnSprite = sprite("bomb_on", 'B');
 		menu.iconArrow = icon("arrow", 1, 0); menu.iconArrowSprite = sprite("arrow_off", 'a'); menu.iconArrowOnSprite = sprite("arrow_on", 'A');
 		menu.iconLaser = icon("laser", 2, 0); menu.iconLaserSprite = sprite("laser_off", 'l'); menu.iconLaserOnSprite = sprite("laser_on", 'L');
 		menu.iconSpeedNormal = icon("normal speed", 0, 1); menu.iconSpeedNormalSprite = sprite("normal_off", 'n'); menu.iconSpeedNormalOnSprite = sprite("normal_on", 'N');
 		menu.iconSpeedDouble = icon("double speed", 1, 1); menu.iconSpeedDoubleSprite = sprite("double_off", 'd'); menu.iconSpeedDoubleOnSprite = sprite("double_on", 'D');
 		menu.iconSpeedInfinite = icon("unlimited speed", 2, 1); menu.iconSpeedInfiniteSprite = sprite("unlimited_off", 'u'); menu.iconSpeedInfiniteOnSprite = sprite("unlimited_on", 'U');
+		// The cursor stands at the icons' depth, made after them so that they show in front.
+		menu.selected = make("cursor", new Vector3(-6, 2, 0), sprite("cursor", '+', 1.6f, 1.6f));
+		Pulse pulse = menu.selected.AddComponent<Pulse>();
+		pulse.speed = 1;
+		pulse.maxSize = 1.3f;
 	}
 
 	/// <summary>
