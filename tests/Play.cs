@@ -87,3 +87,46 @@ public static class Play {
 		wait(cooldown);
 	}
 }
+
+/// <summary>
+/// The two players' hop keys on their pads: right, left, up, down.
+/// </summary>
+public static class Pad {
+
+	public static readonly KeyCode[] one = { KeyCode.Joystick1Button1, KeyCode.Joystick1Button2, KeyCode.Joystick1Button3, KeyCode.Joystick1Button0 };
+	public static readonly KeyCode[] two = { KeyCode.Joystick2Button1, KeyCode.Joystick2Button2, KeyCode.Joystick2Button3, KeyCode.Joystick2Button0 };
+
+	// Hops toward the cell, along x first, then along y.
+	public static void walk(string player, KeyCode[] pad, Vector2 target, bool yFirst = false){
+		for(int i = 0; i < 40; i++){
+			Vector2 at = Play.cell(player);
+			if(at.x == target.x && at.y == target.y){
+				return;
+			}
+			bool alongX = at.x != target.x && (!yFirst || at.y == target.y);
+			if(alongX){
+				Play.step(at.x < target.x ? pad[0] : pad[1]);
+			} else {
+				Play.step(at.y < target.y ? pad[2] : pad[3]);
+			}
+		}
+		Assert.Fail(player + " did not reach " + target);
+	}
+
+	// Loads the level with the first seed whose start puts the players as the test needs.
+	public static void start(string level, System.Func<Vector2, Vector2, bool> wanted){
+		for(int seed = 1; seed < 100; seed++){
+			Play.load(level, seed);
+			// The players stand on the board after 0.5 s and may hop after 1 s.
+			Play.wait(1);
+			if(wanted(Play.cell("Player 1"), Play.cell("Player 2"))){
+				return;
+			}
+		}
+		Assert.Fail("no start fits");
+	}
+
+	public static GameObject tileAt(Vector2 cell){
+		return Physics2D.Raycast(BoardController.getWorldCoor(cell.x, cell.y), new Vector2(0, 0), 0, GameCons.floorLayerMask).collider.gameObject;
+	}
+}
