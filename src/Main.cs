@@ -35,7 +35,7 @@ public static class Program {
 					Console.Error.WriteLine("unknown key: " + word);
 				}
 			}
-			string level = Application.loadedLevelName;
+			int loads = Engine.levelsLoaded;
 			for(int i = 0; i < frames; i++){
 				Input.setFrame(keys, axes);
 				Engine.runFrame();
@@ -43,7 +43,7 @@ public static class Program {
 				axes.Clear();
 			}
 			// A level loaded at the end of the last frame shows once its first frame has run.
-			if(Application.loadedLevelName != level){
+			if(Engine.levelsLoaded != loads){
 				Input.setFrame(keys, axes);
 				Engine.runFrame();
 			}

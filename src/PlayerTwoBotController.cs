@@ -828,7 +828,7 @@ public class PlayerTwoBotController : PlayerController {
     /// </summary>
     private void moveRandomNoBombs(){
         bool bombFound = false;
-        for (int i = 0; i < 9; i ++) {
+        for (int i = 0; i < 8; i ++) {
             Vector2 pos = getNewSquare(i);
             if (!BoardController.containsBomb(pos)) {
                 bombFound = true;
@@ -1057,7 +1057,7 @@ public class PlayerTwoBotController : PlayerController {
         int curDistance;
         Vector2 pos;
 
-        for (int i = 0; i < 9; i++) {
+        for (int i = 0; i < 8; i++) {
             pos = getNewSquare(i);
 
             if (!checkOOB(pos)) {
@@ -1069,7 +1069,7 @@ public class PlayerTwoBotController : PlayerController {
         }
 
         bool foundMove = false;
-        for (int i = 0; i < 9; i++) {
+        for (int i = 0; i < 8; i++) {
             pos = getNewSquare(i);
 
             if (BoardController.calculateManhattanDistance((int)pos[0], (int)pos[1], PlayerOneController.currentX, PlayerOneController.currentY) == maxDistance
@@ -1116,7 +1116,7 @@ public class PlayerTwoBotController : PlayerController {
         int curDistance;
         Vector2 pos;
 
-        for (int i = 0; i < 9; i ++) {
+        for (int i = 0; i < 8; i ++) {
             pos = getNewSquare(i);
             if (!checkOOB(pos)) {
                 curDistance = BoardController.calculateManhattanDistance((int)pos[0], (int)pos[1], PlayerOneController.currentX, PlayerOneController.currentY);
@@ -1127,7 +1127,7 @@ public class PlayerTwoBotController : PlayerController {
         }
 
         bool foundMove = false;
-        for (int i = 0; i < 9; i ++) {
+        for (int i = 0; i < 8; i ++) {
             pos = getNewSquare(i);
             if (BoardController.calculateManhattanDistance((int)pos[0], (int)pos[1], PlayerOneController.currentX, PlayerOneController.currentY) == minDistance
                 && !BoardController.containsBomb(pos)){
@@ -1169,7 +1169,7 @@ public class PlayerTwoBotController : PlayerController {
         int curDistance;
         Vector2 pos;
 
-        for (int i = 0; i < 9; i ++) {
+        for (int i = 0; i < 8; i ++) {
             pos = getNewSquare(i);
             if (!checkOOB(pos)) {
                 curDistance = BoardController.calculateManhattanDistance((int)pos[0], (int)pos[1], (int)BoardController.carrotPos[0], (int)BoardController.carrotPos[1]);
@@ -1180,7 +1180,7 @@ public class PlayerTwoBotController : PlayerController {
         }
 
         bool foundMove = false;
-        for (int i = 0; i < 9; i ++) {
+        for (int i = 0; i < 8; i ++) {
             pos = getNewSquare(i);
             if (BoardController.calculateManhattanDistance((int)pos[0], (int)pos[1], (int)BoardController.carrotPos[0], (int)BoardController.carrotPos[1]) == minDistance
                 && !BoardController.containsBomb(pos)){

@@ -26,6 +26,7 @@ namespace UnityEngine
 		static string pendingLevel;
 
 		public static int frameCount { get; private set; }
+		public static int levelsLoaded { get; private set; }
 		public static int errorCount { get; set; }
 		public static IReadOnlyList<GameObject> objects { get { return scene; } }
 
@@ -72,6 +73,7 @@ namespace UnityEngine
 			toDestroy.Clear();
 			pendingLevel = null;
 			Application.loadedLevelName = name;
+			levelsLoaded++;
 			build();
 		}
 
