@@ -53,6 +53,12 @@ public class BotTests {
 		Assert.Equal(times.Count + 1, BoardController.countTile(GameCons.OBJECT_TWO));
 		Vector2 at = Play.cell("Player 2");
 		Assert.Equal("tile_blue", Pad.tileAt(at).GetComponent<SpriteRenderer>().sprite.name);
+
+		// A round won against the bot is followed by another against it.
+		Play.find("Board").SendMessage("win", 2);
+		Play.press(KeyCode.P);
+		Assert.Equal("Stage1_Bot", Application.loadedLevelName);
+		Assert.Equal(1, BoardController.playerTwoScore);
 	}
 
 	[Fact]

@@ -25,20 +25,18 @@ namespace UnityEngine
 		static long invokeCount;
 		static string pendingLevel;
 
-		public static int frameCount { get; private set; }
+		static int frameCount;
 		public static int levelsLoaded { get; private set; }
 		public static int errorCount { get; set; }
 		public static IReadOnlyList<GameObject> objects { get { return scene; } }
 
 		internal static void add(GameObject go)
 		{
-			go.inScene = true;
 			scene.Add(go);
 		}
 
 		internal static void remove(GameObject go)
 		{
-			go.inScene = false;
 			scene.Remove(go);
 		}
 

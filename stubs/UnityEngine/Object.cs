@@ -62,8 +62,7 @@ namespace UnityEngine
 		// Takes the object out of the scene at the end of the frame; its pending Invokes are dropped.
 		public static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-			if (go != null) Engine.destroyAtEndOfFrame(go);
+			if (obj is GameObject go) Engine.destroyAtEndOfFrame(go);
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Component
@@ -77,7 +76,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 		internal readonly List<Component> components = new List<Component>();
-		internal bool inScene;
 
 		// A new game object stands in the running scene, as in Unity; a registered prefab is taken out of it.
 		public GameObject(string name)
