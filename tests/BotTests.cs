@@ -101,7 +101,7 @@ public class BotTests {
 				for(int dy = -1; dy <= 1; dy++){
 					Vector2 n = new Vector2(at.x + dx, at.y + dy);
 					if((dx != 0 || dy != 0) && !BoardController.checkOOB(n)){
-						farthest = Mathf.Abs(distance(n, one)) > farthest ? distance(n, one) : farthest;
+						farthest = System.Math.Max(farthest, distance(n, one));
 					}
 				}
 			}
