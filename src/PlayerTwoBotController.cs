@@ -823,14 +823,14 @@ public class PlayerTwoBotController : PlayerController {
     }
 
     /// <summary>
-    /// Moves only if some neighbour is free of bombs, then retries until an in-bounds, bomb-free
-    /// square comes up.
+    /// Moves only if some in-bounds neighbour is free of bombs, then retries until an in-bounds,
+    /// bomb-free square comes up.
     /// </summary>
     private void moveRandomNoBombs(){
         bool bombFound = false;
         for (int i = 0; i < 8; i ++) {
             Vector2 pos = getNewSquare(i);
-            if (!BoardController.containsBomb(pos)) {
+            if (!checkOOB(pos) && !BoardController.containsBomb(pos)) {
                 bombFound = true;
             }
         }

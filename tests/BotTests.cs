@@ -110,16 +110,32 @@ public class BotTests {
 
 		Vector2 now = Play.cell("Player 2");
 		Vector2 free = new Vector2(now.x > 0 ? now.x - 1 : now.x + 1, now.y);
+		bombAround(now, free);
+		Assert.Equal(free.ToString(), nextMove().ToString());
+		Assert.Equal(0, BoardController.statDeathBombTwo);
+
+		// In a corner with a bomb on each neighbour, it waits; the game goes on.
+		Vector2 corner = new Vector2(one.x < 5 ? 9 : 0, one.y < 5 ? 9 : 0);
+		Play.find("Player 2").SendMessage("setStartCoorX", (int)corner.x);
+		Play.find("Player 2").SendMessage("setStartCoorY", (int)corner.y);
+		bombAround(corner, new Vector2(-1, -1));
+		var frames = new System.Threading.Thread(() => Play.wait(2)) { IsBackground = true };
+		frames.Start();
+		Assert.True(frames.Join(10000), "the game froze");
+		Assert.Equal(corner.ToString(), Play.cell("Player 2").ToString());
+		Assert.False(BoardController.gameOver);
+	}
+
+	// Puts a bomb on each neighbour of the cell but the free one.
+	static void bombAround(Vector2 cell, Vector2 free){
 		for(int dx = -1; dx <= 1; dx++){
 			for(int dy = -1; dy <= 1; dy++){
-				Vector2 n = new Vector2(now.x + dx, now.y + dy);
+				Vector2 n = new Vector2(cell.x + dx, cell.y + dy);
 				if((dx != 0 || dy != 0) && !BoardController.checkOOB(n) && (n.x != free.x || n.y != free.y)){
 					Vector3 p = BoardController.getWorldCoor(n.x, n.y);
 					Object.Instantiate(Resources.Load("Prefabs/Bomb"), new Vector3(p.x, p.y + GameCons.playerYOffset - GameCons.bombYOffset, 0), Quaternion.identity);
 				}
 			}
 		}
-		Assert.Equal(free.ToString(), nextMove().ToString());
-		Assert.Equal(0, BoardController.statDeathBombTwo);
 	}
 }
