@@ -144,7 +144,7 @@ public class HowToPlayerController : PlayerController
                     }
                     // The sprite still turns and direction still updates when the move is blocked
                     // by cooldown or the edge. This lets the player aim without stepping.
-                    if (moveCooldown <= 0 && (currentX + 1) < BoardController.stageWidth)
+                    if (finishMoving && moveCooldown <= 0 && (currentX + 1) < BoardController.stageWidth)
                     {
                         moveRight();
                         currentX++;
@@ -162,7 +162,7 @@ public class HowToPlayerController : PlayerController
                     {
                         FlipSprite();
                     }
-                    if (moveCooldown <= 0 && (currentX - 1) >= 0)
+                    if (finishMoving && moveCooldown <= 0 && (currentX - 1) >= 0)
                     {
                         moveLeft();
                         currentX--;
@@ -176,7 +176,7 @@ public class HowToPlayerController : PlayerController
             {
                 if (action)
                 {
-                    if (moveCooldown <= 0 && (currentY + 1) < BoardController.stageHeight)
+                    if (finishMoving && moveCooldown <= 0 && (currentY + 1) < BoardController.stageHeight)
                     {
                         moveUp();
                         currentY++;
@@ -190,7 +190,7 @@ public class HowToPlayerController : PlayerController
             {
                 if (action)
                 {
-                    if (moveCooldown <= 0 && (currentY - 1) >= 0)
+                    if (finishMoving && moveCooldown <= 0 && (currentY - 1) >= 0)
                     {
                         moveDown();
                         currentY--;

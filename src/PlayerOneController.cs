@@ -187,7 +187,7 @@ public class PlayerOneController : PlayerController {
                     }
                     // The bounds check comes before canMove, so canMove is never asked about a
                     // column outside the board.
-                    if (moveCooldown <= 0f && currentX + 1 < BoardController.stageWidth && BoardController.canMove(currentX + 1, currentY) == true)
+                    if (finishMoving == true && moveCooldown <= 0f && currentX + 1 < BoardController.stageWidth && BoardController.canMove(currentX + 1, currentY) == true)
                     {
                         movedRight = true;
                         moveRight();
@@ -205,7 +205,7 @@ public class PlayerOneController : PlayerController {
                     {
                         FlipSprite();
                     }
-                    if (moveCooldown <= 0f && currentX - 1 >= 0 && BoardController.canMove(currentX - 1, currentY) == true)
+                    if (finishMoving == true && moveCooldown <= 0f && currentX - 1 >= 0 && BoardController.canMove(currentX - 1, currentY) == true)
                     {
                         movedLeft = true;
                         moveLeft();
@@ -217,7 +217,7 @@ public class PlayerOneController : PlayerController {
                 //move up
                 if (Input.GetKeyDown(KeyCode.Joystick1Button3) || Input.GetKeyDown(KeyCode.W))
                 {
-                    if (moveCooldown <= 0f && currentY + 1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY + 1) == true)
+                    if (finishMoving == true && moveCooldown <= 0f && currentY + 1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY + 1) == true)
                     {
                         movedUp = true;
                         moveUp();
@@ -229,7 +229,7 @@ public class PlayerOneController : PlayerController {
                 //move down
                 if (Input.GetKeyDown(KeyCode.Joystick1Button0) || Input.GetKeyDown(KeyCode.S))
                 {
-                    if (moveCooldown <= 0f && currentY - 1 >= 0 && BoardController.canMove(currentX, currentY - 1) == true)
+                    if (finishMoving == true && moveCooldown <= 0f && currentY - 1 >= 0 && BoardController.canMove(currentX, currentY - 1) == true)
                     {
                         movedDown = true;
                         moveDown();
@@ -248,7 +248,7 @@ public class PlayerOneController : PlayerController {
                         {
                             FlipSprite();
                         }
-                        if (moveCooldown <= 0f && currentX + 1 < BoardController.stageWidth && BoardController.canMove(currentX + 1, currentY) == true)
+                        if (finishMoving == true && moveCooldown <= 0f && currentX + 1 < BoardController.stageWidth && BoardController.canMove(currentX + 1, currentY) == true)
                         {
                             moveRight();
                             currentX++;
@@ -266,7 +266,7 @@ public class PlayerOneController : PlayerController {
                         {
                             FlipSprite();
                         }
-                        if (moveCooldown <= 0f && currentX - 1 >= 0 && BoardController.canMove(currentX - 1, currentY) == true)
+                        if (finishMoving == true && moveCooldown <= 0f && currentX - 1 >= 0 && BoardController.canMove(currentX - 1, currentY) == true)
                         {
                             moveLeft();
                             currentX--;
@@ -280,7 +280,7 @@ public class PlayerOneController : PlayerController {
                 {
                     if (movedUp == false)
                     {
-                        if (moveCooldown <= 0f && currentY + 1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY + 1) == true)
+                        if (finishMoving == true && moveCooldown <= 0f && currentY + 1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY + 1) == true)
                         {
                             moveUp();
                             currentY++;
@@ -294,7 +294,7 @@ public class PlayerOneController : PlayerController {
                 {
                     if (movedDown == false)
                     {
-                        if (moveCooldown <= 0f && currentY - 1 >= 0 && BoardController.canMove(currentX, currentY - 1) == true)
+                        if (finishMoving == true && moveCooldown <= 0f && currentY - 1 >= 0 && BoardController.canMove(currentX, currentY - 1) == true)
                         {
                             moveDown();
                             currentY--;

@@ -214,7 +214,7 @@ public class PlayerTwoController : PlayerController
 						FlipSprite();
 					}
 
-					if(moveCooldown <= 0 && currentX+1 < BoardController.stageWidth && BoardController.canMove(currentX+1, currentY))
+					if(finishMoving && moveCooldown <= 0 && currentX+1 < BoardController.stageWidth && BoardController.canMove(currentX+1, currentY))
 					{
 						movedRight = true;
 						moveRight();
@@ -232,7 +232,7 @@ public class PlayerTwoController : PlayerController
 						FlipSprite();
 					}
 
-					if(moveCooldown <= 0 && currentX-1 >= 0 && BoardController.canMove(currentX-1, currentY))
+					if(finishMoving && moveCooldown <= 0 && currentX-1 >= 0 && BoardController.canMove(currentX-1, currentY))
 					{
 						movedLeft = true;
 						moveLeft();
@@ -245,7 +245,7 @@ public class PlayerTwoController : PlayerController
 					
 				if(Input.GetKeyDown(KeyCode.Joystick2Button3) || Input.GetKeyDown(KeyCode.W))
 				{
-					if(moveCooldown <= 0 && currentY+1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY+1))
+					if(finishMoving && moveCooldown <= 0 && currentY+1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY+1))
 					{
 						movedUp = true;
 						moveUp();
@@ -258,7 +258,7 @@ public class PlayerTwoController : PlayerController
 
 				if(Input.GetKeyDown(KeyCode.Joystick2Button0) || Input.GetKeyDown(KeyCode.S))
 				{
-					if(moveCooldown <= 0 && currentY-1 >= 0 && BoardController.canMove(currentX, currentY-1))
+					if(finishMoving && moveCooldown <= 0 && currentY-1 >= 0 && BoardController.canMove(currentX, currentY-1))
 					{
 						movedDown = true;
 						moveDown();
@@ -270,8 +270,8 @@ public class PlayerTwoController : PlayerController
 				}
 
 				// This second pass repeats each direction but skips any that already moved this
-				// frame; because every move sets finishMoving false, at most one step happens per
-				// frame.
+				// frame; because every move needs finishMoving and sets it false, at most one step
+				// happens per frame.
 				if(Input.GetKeyDown(KeyCode.Joystick2Button1) || Input.GetKeyDown(KeyCode.D))
 				{
 					if(!movedRight)
@@ -281,7 +281,7 @@ public class PlayerTwoController : PlayerController
 							FlipSprite();
 						}
 
-						if(moveCooldown <= 0 && currentX+1 < BoardController.stageWidth && BoardController.canMove(currentX+1, currentY))
+						if(finishMoving && moveCooldown <= 0 && currentX+1 < BoardController.stageWidth && BoardController.canMove(currentX+1, currentY))
 						{
 							moveRight();
 							currentX++;
@@ -301,7 +301,7 @@ public class PlayerTwoController : PlayerController
 							FlipSprite();
 						}
 
-						if(moveCooldown <= 0 && currentX-1 >= 0 && BoardController.canMove(currentX-1, currentY))
+						if(finishMoving && moveCooldown <= 0 && currentX-1 >= 0 && BoardController.canMove(currentX-1, currentY))
 						{
 							moveLeft();
 							currentX--;
@@ -316,7 +316,7 @@ public class PlayerTwoController : PlayerController
 				{
 					if(!movedUp)
 					{
-						if(moveCooldown <= 0 && currentY+1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY+1))
+						if(finishMoving && moveCooldown <= 0 && currentY+1 < BoardController.stageHeight && BoardController.canMove(currentX, currentY+1))
 						{
 							moveUp();
 							currentY++;
@@ -331,7 +331,7 @@ public class PlayerTwoController : PlayerController
 				{
 					if(!movedDown)
 					{
-						if(moveCooldown <= 0 && currentY-1 >= 0 && BoardController.canMove(currentX, currentY-1))
+						if(finishMoving && moveCooldown <= 0 && currentY-1 >= 0 && BoardController.canMove(currentX, currentY-1))
 						{
 							moveDown();
 							currentY--;

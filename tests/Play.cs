@@ -96,6 +96,11 @@ public static class Pad {
 	public static readonly KeyCode[] one = { KeyCode.Joystick1Button1, KeyCode.Joystick1Button2, KeyCode.Joystick1Button3, KeyCode.Joystick1Button0 };
 	public static readonly KeyCode[] two = { KeyCode.Joystick2Button1, KeyCode.Joystick2Button2, KeyCode.Joystick2Button3, KeyCode.Joystick2Button0 };
 
+	// The keys that lead from a corner into the board: along x, then along y.
+	public static KeyCode[] inward(Vector2 at, KeyCode[] pad){
+		return new[] { at.x == 0 ? pad[0] : pad[1], at.y == 0 ? pad[2] : pad[3] };
+	}
+
 	// Hops toward the cell, along x first, then along y.
 	public static void walk(string player, KeyCode[] pad, Vector2 target, bool yFirst = false){
 		for(int i = 0; i < 40; i++){

@@ -53,6 +53,16 @@ public class StageTests {
 		Assert.Equal("Stage1", Application.loadedLevelName);
 		Assert.Equal(1, BoardController.playerOneScore);
 		Assert.False(BoardController.gameOver);
+
+		// Two hop keys in one frame make one hop, not a jump over a tile.
+		Play.wait(1);
+		one = Play.cell("Player 1");
+		two = Play.cell("Player 2");
+		Play.press(Pad.inward(one, Pad.one).Concat(Pad.inward(two, Pad.two)).ToArray());
+		Play.wait(0.5f);
+		Vector2 oneNow = Play.cell("Player 1"), twoNow = Play.cell("Player 2");
+		Assert.Equal(1, System.Math.Abs(oneNow.x - one.x) + System.Math.Abs(oneNow.y - one.y));
+		Assert.Equal(1, System.Math.Abs(twoNow.x - two.x) + System.Math.Abs(twoNow.y - two.y));
 	}
 
 	[Theory]

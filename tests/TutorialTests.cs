@@ -92,6 +92,13 @@ public class TutorialTests {
 		Assert.Equal(2, tutorial().state);
 		Play.press(KeyCode.E);
 		Assert.Null(GameObject.Find("Arrow(Clone)"));
+
+		// Two hop keys in one frame make one hop.
+		Vector2 corner = Play.cell("Player 1");
+		Play.press(Pad.inward(corner, Pad.one));
+		Play.wait(0.5f);
+		Vector2 now = Play.cell("Player 1");
+		Assert.Equal(1, System.Math.Abs(now.x - corner.x) + System.Math.Abs(now.y - corner.y));
 		Play.press(KeyCode.Escape);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
