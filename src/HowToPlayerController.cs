@@ -838,9 +838,7 @@ public class HowToPlayerController : PlayerController
             done = true;
             int xNum = Random.Range(0, BoardController.stageWidth);
             int yNum = Random.Range(0, BoardController.stageHeight);
-            Vector3 v3 = new Vector3(0, 0, 0);
-            v3.x = (BoardController.stageWidth / 2) * -1 + xNum;
-            v3.y = (BoardController.stageHeight / 2) * -1 + yNum;
+            Vector3 v3 = BoardController.getWorldCoor(xNum, yNum);
             RaycastHit2D hit = Physics2D.Raycast(v3, new Vector2(0, -0.2f), 0.2f, GameCons.itemLayerMask);
             if (hit.collider != null)
             {
