@@ -390,9 +390,12 @@ public class HowToPlayerController : PlayerController
                         laserText.guiText.text = numLaser + "";
                         Instantiate(laserSound, GameCons.camPos, Quaternion.identity);
                     }
-                    // This is scheduled whenever the button is pressed in state 5 with a laser in
-                    // hand, whichever branch below ran.
-                    Invoke("goStateSix", 3f);
+                    // This is scheduled once when the button is first pressed in state 5 with a
+                    // laser in hand, whichever branch above ran.
+                    if (!IsInvoking("goStateSix"))
+                    {
+                        Invoke("goStateSix", 3f);
+                    }
                 }
             }
 

@@ -50,6 +50,11 @@ namespace UnityEngine
 			invokes.Add(new Pending { target = target, method = method, due = Time.time + time, repeat = repeat, order = invokeCount++ });
 		}
 
+		internal static bool isInvoking(MonoBehaviour target, string method)
+		{
+			return invokes.Any(p => p.target == target && p.method == method);
+		}
+
 		public static void registerLevel(string name, Action build)
 		{
 			levels[name] = build;

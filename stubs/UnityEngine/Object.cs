@@ -162,6 +162,11 @@ namespace UnityEngine
 		{
 			Engine.schedule(this, methodName, time, repeatRate);
 		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.isInvoking(this, methodName);
+		}
 	}
 
 	public class Transform : Component
