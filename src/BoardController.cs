@@ -384,9 +384,9 @@ public class BoardController : MonoBehaviour {
 	/// zero-direction, length-0.1 raycast serves as a point query at the tile centre.
 	/// </summary>
 	private void drawShadowTiles(){
-		for(int y = 0; y < board.GetLength(1); y++){
-			for(int x = 0; x < board.GetLength(0); x++){
-				if(y == board.GetLength(1) - 1){
+		for(int y = 0; y < stageHeight; y++){
+			for(int x = 0; x < stageWidth; x++){
+				if(y == stageHeight - 1){
 					Vector3 pos = getWorldCoor(x, y);
 					RaycastHit2D hit = Physics2D.Raycast(pos, new Vector2(0.0f, 0), 0.1f, GameCons.floorLayerMask);
 					if(hit.collider != null){
