@@ -3,10 +3,6 @@ using Xunit;
 
 public class BotTests {
 
-	static int distance(Vector2 a, Vector2 b){
-		return BoardController.calculateManhattanDistance((int)a.x, (int)a.y, (int)b.x, (int)b.y);
-	}
-
 	// The times at which the bot ends its moves, over the given seconds.
 	static System.Collections.Generic.List<double> moves(float seconds){
 		var times = new System.Collections.Generic.List<double>();
@@ -67,9 +63,9 @@ public class BotTests {
 		Vector2 one = Play.cell("Player 1");
 		nextMove();
 		PlayerOneController.holdingTrophy = true;
-		int before = distance(one, Play.cell("Player 2"));
+		int before = Play.distance(one, Play.cell("Player 2"));
 		for(int i = 0; i < 2; i++){
-			int after = distance(one, nextMove());
+			int after = Play.distance(one, nextMove());
 			Assert.True(after < before);
 			before = after;
 		}
@@ -101,11 +97,11 @@ public class BotTests {
 				for(int dy = -1; dy <= 1; dy++){
 					Vector2 n = new Vector2(at.x + dx, at.y + dy);
 					if((dx != 0 || dy != 0) && !BoardController.checkOOB(n)){
-						farthest = System.Math.Max(farthest, distance(n, one));
+						farthest = System.Math.Max(farthest, Play.distance(n, one));
 					}
 				}
 			}
-			Assert.Equal(farthest, distance(nextMove(), one));
+			Assert.Equal(farthest, Play.distance(nextMove(), one));
 		}
 
 		Vector2 now = Play.cell("Player 2");

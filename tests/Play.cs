@@ -81,6 +81,11 @@ public static class Play {
 		return new Vector2((float)Math.Round(c.x), (float)Math.Round(c.y));
 	}
 
+	// The number of hops between two cells, by the board's own measure.
+	public static int distance(Vector2 a, Vector2 b){
+		return BoardController.calculateManhattanDistance((int)a.x, (int)a.y, (int)b.x, (int)b.y);
+	}
+
 	// Steps a player one tile with its keys once its move cooldown has run out.
 	public static void step(KeyCode key, float cooldown = 1.1f){
 		press(key);

@@ -60,9 +60,8 @@ public class StageTests {
 		two = Play.cell("Player 2");
 		Play.press(Pad.inward(one, Pad.one).Concat(Pad.inward(two, Pad.two)).ToArray());
 		Play.wait(0.5f);
-		Vector2 oneNow = Play.cell("Player 1"), twoNow = Play.cell("Player 2");
-		Assert.Equal(1, System.Math.Abs(oneNow.x - one.x) + System.Math.Abs(oneNow.y - one.y));
-		Assert.Equal(1, System.Math.Abs(twoNow.x - two.x) + System.Math.Abs(twoNow.y - two.y));
+		Assert.Equal(1, Play.distance(one, Play.cell("Player 1")));
+		Assert.Equal(1, Play.distance(two, Play.cell("Player 2")));
 	}
 
 	[Theory]

@@ -97,8 +97,7 @@ public class TutorialTests {
 		Vector2 corner = Play.cell("Player 1");
 		Play.press(Pad.inward(corner, Pad.one));
 		Play.wait(0.5f);
-		Vector2 now = Play.cell("Player 1");
-		Assert.Equal(1, System.Math.Abs(now.x - corner.x) + System.Math.Abs(now.y - corner.y));
+		Assert.Equal(1, Play.distance(corner, Play.cell("Player 1")));
 		Play.press(KeyCode.Escape);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
