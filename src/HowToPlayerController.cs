@@ -104,9 +104,8 @@ public class HowToPlayerController : PlayerController
     void Update()
     {
 
-        // Step 1 ends once the player owns 9 tiles; PLAYERID is 1. The first bomb is then handed
-        // out.
-        if (state == 1 && BoardController.countTile(1) == 9)
+        // Step 1 ends once the player owns 9 tiles. The first bomb is then handed out.
+        if (state == 1 && BoardController.countTile(PLAYERID) == 9)
         {
             state = 2;
             instructions.text = "Drop a bomb with the Right Trigger.";
@@ -540,7 +539,7 @@ public class HowToPlayerController : PlayerController
                 else if (holdingTrophy)
                 {
                     hit.collider.gameObject.SendMessage("colorFloor", "default");
-                    BoardController.board[currentX, currentY] = 0;
+                    BoardController.board[currentX, currentY] = GameCons.OBJECT_ZERO;
                 }
             }
         }

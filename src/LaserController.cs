@@ -61,7 +61,7 @@
             	Vector2 t = BoardController.getBoardPos(coll.gameObject.transform.position);
             	// Assumes getBoardPos returns an in-range cell for any tile position; the cast
             	// truncates toward zero.
-            	BoardController.board[(int)t[0], (int)t[1]] = 0;
+            	BoardController.board[(int)t[0], (int)t[1]] = GameCons.OBJECT_ZERO;
         	}
         	//如果激光碰到角色（角色）
 			if(coll.gameObject.tag == "PlayerOne" || coll.gameObject.tag == "PlayerTwo")

@@ -579,8 +579,8 @@ public class PlayerOneController : PlayerController {
         // The cooldown shrinks linearly with the tiles owned by player one. For example, with
         // defaultCD 0.1, a 10x10 board and cdMult 0, each tile takes off 0.01, so 5 tiles give
         // 0.05 s. moveInitialCD gets the same value as the bar's reference.
-        moveCooldown = defaultCD - (BoardController.countTile(1) * ((1f / (BoardController.stageWidth * BoardController.stageHeight)) - GameCons.cdMult));
-        moveInitialCD = defaultCD - (BoardController.countTile(1) * ((1f / (BoardController.stageWidth * BoardController.stageHeight)) - GameCons.cdMult));
+        moveCooldown = defaultCD - (BoardController.countTile(GameCons.OBJECT_ONE) * ((1f / (BoardController.stageWidth * BoardController.stageHeight)) - GameCons.cdMult));
+        moveInitialCD = defaultCD - (BoardController.countTile(GameCons.OBJECT_ONE) * ((1f / (BoardController.stageWidth * BoardController.stageHeight)) - GameCons.cdMult));
     }
 
     //find ratio of current cooldown to initial cooldown, for the cooldown bar
@@ -609,12 +609,12 @@ public class PlayerOneController : PlayerController {
                 hitFloor.collider.gameObject.SendMessage("colorFloor", color);
                 // A board value of 1 marks a tile owned by player one. A trophy carrier resets
                 // tiles to 0 and the default colour instead of painting them.
-                BoardController.board[currentX, currentY] = 1;
+                BoardController.board[currentX, currentY] = GameCons.OBJECT_ONE;
             }
             else if (holdingTrophy == true)
             {
                 hitFloor.collider.gameObject.SendMessage("colorFloor", "default");
-                BoardController.board[currentX, currentY] = 0;
+                BoardController.board[currentX, currentY] = GameCons.OBJECT_ZERO;
             }
         }
     }
@@ -751,7 +751,7 @@ public class PlayerOneController : PlayerController {
 
         spawning = true;
         //wait for a while before spawning back in
-        float respawnTime = GameCons.playerRespawnTimer * BoardController.countTile(1);
+        float respawnTime = GameCons.playerRespawnTimer * BoardController.countTile(GameCons.OBJECT_ONE);
         if (respawnTime < 0.15f)
         {
             respawnTime = 0.15f;

@@ -454,12 +454,12 @@ public class PlayerTwoBotController : PlayerController {
                 if (!holdingTrophy)
                 {
                     hit.collider.gameObject.SendMessage("colorFloor", color);
-                    BoardController.board[currentX, currentY] = 2;
+                    BoardController.board[currentX, currentY] = GameCons.OBJECT_TWO;
                 }
                 else if (holdingTrophy)
                 {
                     hit.collider.gameObject.SendMessage("colorFloor", "default");
-                    BoardController.board[currentX, currentY] = 0;
+                    BoardController.board[currentX, currentY] = GameCons.OBJECT_ZERO;
                 }
 
             }

@@ -597,8 +597,8 @@ public class PlayerTwoController : PlayerController
 		// Each tile player two owns changes the cooldown by (1/area - cdMult). With a 10x10 board
 		// and cdMult 0.02, 20 tiles give defaultCD - 20*(-0.01), which is 0.2 longer. Both values
 		// must match so the bar's ratio starts at 0.
-		moveCooldown = defaultCD - BoardController.countTile(2)*((1/(((float)BoardController.stageWidth)*((float)BoardController.stageHeight)))-GameCons.cdMult);
-		moveInitialCD = defaultCD - BoardController.countTile(2)*((1/(((float)BoardController.stageWidth)*((float)BoardController.stageHeight)))-GameCons.cdMult);
+		moveCooldown = defaultCD - BoardController.countTile(GameCons.OBJECT_TWO)*((1/(((float)BoardController.stageWidth)*((float)BoardController.stageHeight)))-GameCons.cdMult);
+		moveInitialCD = defaultCD - BoardController.countTile(GameCons.OBJECT_TWO)*((1/(((float)BoardController.stageWidth)*((float)BoardController.stageHeight)))-GameCons.cdMult);
 	}
 
 	//for cooldown bar
@@ -626,15 +626,15 @@ public class PlayerTwoController : PlayerController
 			if(!holdingTrophy)
 			{
 				hit.collider.gameObject.SendMessage("colorFloor", color);
-				// The value 2 marks a tile owned by player two in the board array, and
-				// countTile(2) counts these tiles. While the carrot is held, the tile is reset to
-				// 0 instead, so carrying it clears tiles.
-				BoardController.board[currentX, currentY] = 2;
+				// OBJECT_TWO marks a tile owned by player two in the board array, and countTile
+				// counts these tiles. While the carrot is held, the tile is reset to OBJECT_ZERO
+				// instead, so carrying it clears tiles.
+				BoardController.board[currentX, currentY] = GameCons.OBJECT_TWO;
 			}
 			else if(holdingTrophy)
 			{
 				hit.collider.gameObject.SendMessage("colorFloor", "default");
-				BoardController.board[currentX, currentY] = 0;
+				BoardController.board[currentX, currentY] = GameCons.OBJECT_ZERO;
 			}
 		}
 	}
@@ -767,7 +767,7 @@ public class PlayerTwoController : PlayerController
 
 		float delayTime;
 		// The delay grows with the number of owned tiles and is kept between 0.15 and 3 seconds.
-		delayTime = GameCons.playerRespawnTimer * BoardController.countTile(2);
+		delayTime = GameCons.playerRespawnTimer * BoardController.countTile(GameCons.OBJECT_TWO);
 
 		if(delayTime < 0.15)
 		{
