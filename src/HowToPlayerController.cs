@@ -223,7 +223,7 @@ public class HowToPlayerController : PlayerController
                 findTrophy();
                 if (botEnabled)
                 {
-                    PlayerTwoBotController.playerPos = new Vector2((float)currentX, (float)currentY);
+                    PlayerTwoBotController.playerPos = new Vector2(currentX, currentY);
                 }
             }
 
@@ -497,7 +497,7 @@ public class HowToPlayerController : PlayerController
         colorFloor();
         if (botEnabled)
         {
-            PlayerTwoBotController.playerPos = new Vector2((float)currentX, (float)currentY);
+            PlayerTwoBotController.playerPos = new Vector2(currentX, currentY);
         }
     }
 
@@ -657,8 +657,7 @@ public class HowToPlayerController : PlayerController
         // A shot aimed during death is destroyed, and the arrow cooldown restarts.
         Invoke("canShoot", GameCons.arrowCooldown);
         spawning = true;
-        float temp2 = 3f;
-        Invoke("spawn", temp2);
+        Invoke("spawn", 3f);
     }
 
     void spawn()
@@ -669,7 +668,7 @@ public class HowToPlayerController : PlayerController
         spawning = false;
         if (botEnabled)
         {
-            PlayerTwoBotController.playerPos = new Vector2((float)currentX, (float) currentY);
+            PlayerTwoBotController.playerPos = new Vector2(currentX, currentY);
         }
     }
 

@@ -597,8 +597,8 @@ public class PlayerTwoController : PlayerController
 		// Each tile player two owns changes the cooldown by (1/area - cdMult). With a 10x10 board
 		// and cdMult 0.02, 20 tiles give defaultCD - 20*(-0.01), which is 0.2 longer. Both values
 		// must match so the bar's ratio starts at 0.
-		moveCooldown = defaultCD - BoardController.countTile(GameCons.OBJECT_TWO)*((1/(((float)BoardController.stageWidth)*((float)BoardController.stageHeight)))-GameCons.cdMult);
-		moveInitialCD = defaultCD - BoardController.countTile(GameCons.OBJECT_TWO)*((1/(((float)BoardController.stageWidth)*((float)BoardController.stageHeight)))-GameCons.cdMult);
+		moveCooldown = defaultCD - BoardController.countTile(GameCons.OBJECT_TWO)*((1f/(BoardController.stageWidth*BoardController.stageHeight))-GameCons.cdMult);
+		moveInitialCD = defaultCD - BoardController.countTile(GameCons.OBJECT_TWO)*((1f/(BoardController.stageWidth*BoardController.stageHeight))-GameCons.cdMult);
 	}
 
 	//for cooldown bar

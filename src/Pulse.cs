@@ -18,9 +18,8 @@ public class Pulse : MonoBehaviour
             // Only x and y change, by speed units per second, so the size is frame-rate
             // independent.
             transform.localScale = transform.localScale + new Vector3(Time.deltaTime * speed, Time.deltaTime * speed,0);
-            Vector3 n = transform.localScale;
             // Only x is checked, and the last step can overshoot maxSize slightly.
-            if (n.x >= maxSize) {
+            if (transform.localScale.x >= maxSize) {
                 growing = false; 
             }
         }

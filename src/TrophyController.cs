@@ -40,12 +40,11 @@ public class TrophyController : MonoBehaviour
         //奖杯不会出现在已经被使用的瓷砖上面
         while (!spawned)
         {
-            // Int Range results stored as floats, so x and y stay whole numbers.
-            float x = Random.Range(0, BoardController.stageWidth);
-            float y = Random.Range(0, BoardController.stageHeight);
+            int x = Random.Range(0, BoardController.stageWidth);
+            int y = Random.Range(0, BoardController.stageHeight);
             Vector3 offset = BoardController.getWorldCoor(x, y);
             // Loops until a free empty tile is found; with no such tile this loop never ends.
-            if (BoardController.canMove((int)x, (int)y) && BoardController.isTileEmpty(offset))
+            if (BoardController.canMove(x, y) && BoardController.isTileEmpty(offset))
             {
                 offset.z = offset.y + GameCons.trophyZOffset;
                 transform.position = offset;
