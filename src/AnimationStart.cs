@@ -8,9 +8,9 @@ public class AnimationStart : MonoBehaviour
     {
         anim = gameObject.GetComponent<Animator>();
         // The integer upper bound is exclusive, giving 0..20, so speed is 0.90 to 1.10.
-        float a = (Random.Range(0,21)-10)/100f;
+        float speedOffset = (Random.Range(0,21)-10)/100f;
 
-        anim.speed = 1+a;
+        anim.speed = 1+speedOffset;
     }
 
     // Update is called once per frame

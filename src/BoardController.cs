@@ -268,31 +268,31 @@ public class BoardController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Despite its name, x is the row's y coordinate. Tiles are placed in mirrored pairs at plus
-	/// and minus (s + 0.5) for each half column s.
+	/// Tiles of the row at y are placed in mirrored pairs at plus and minus (s + 0.5) for each half
+	/// column s.
 	/// </summary>
-	private void spawnHorizontal(float x){
+	private void spawnHorizontal(float y){
 		Object randomTile;
 		if(stageWidth % 2 == 0){
 			for(int s = 0; s < (stageWidth / 2); s++){
 				if(level == 2){
 					// Level 2 walls stand at half columns 2 and 3 in rows ±2.5 and ±3.5, matching
 					// the -1 cells set in setBoard at board indices 1, 2, 7 and 8.
-					if((x == -3.5f || x == -2.5f || x == 2.5f || x == 3.5f) && (s == 2 || s == 3)){
+					if((y == -3.5f || y == -2.5f || y == 2.5f || y == 3.5f) && (s == 2 || s == 3)){
 						randomTile = randTile();
-						Instantiate(wall, new Vector3(s + 0.5f, x + wallSpawnVerticalOffset, x), Quaternion.identity);
+						Instantiate(wall, new Vector3(s + 0.5f, y + wallSpawnVerticalOffset, y), Quaternion.identity);
 								
 						randomTile = randTile();
-						Instantiate(wall, new Vector3((-1) * (s + 0.5f), x + wallSpawnVerticalOffset, x), Quaternion.identity);
+						Instantiate(wall, new Vector3((-1) * (s + 0.5f), y + wallSpawnVerticalOffset, y), Quaternion.identity);
 					}
 				}
 				if(level == 3){
-					if((x == -3.5f && (s == 1 || s == 2)) || (x == 3.5f && (s == 1 || s == 2)) || ((x == 0.5f || x == 1.5f || x == -0.5f || x == -1.5f) && s == 3)){
+					if((y == -3.5f && (s == 1 || s == 2)) || (y == 3.5f && (s == 1 || s == 2)) || ((y == 0.5f || y == 1.5f || y == -0.5f || y == -1.5f) && s == 3)){
 						randomTile = randTile();
-						Instantiate(wall, new Vector3(s + 0.5f, x + wallSpawnVerticalOffset, x), Quaternion.identity);
+						Instantiate(wall, new Vector3(s + 0.5f, y + wallSpawnVerticalOffset, y), Quaternion.identity);
 						
 						randomTile = randTile();
-						Instantiate(wall, new Vector3((-1) * (s + 0.5f), x + wallSpawnVerticalOffset, x), Quaternion.identity);
+						Instantiate(wall, new Vector3((-1) * (s + 0.5f), y + wallSpawnVerticalOffset, y), Quaternion.identity);
 						// Skips the floor tile for this cell; level 2 above has no continue, so
 						// floor tiles are also spawned beneath its walls.
 						continue;
@@ -301,30 +301,30 @@ public class BoardController : MonoBehaviour {
 
 				
 				randomTile = randTile();
-				Instantiate(randomTile, new Vector3(s + 0.5f, x, x), Quaternion.identity);
+				Instantiate(randomTile, new Vector3(s + 0.5f, y, y), Quaternion.identity);
 
 				randomTile = randTile();
-				Instantiate(randomTile, new Vector3((-1) * (s + 0.5f), x, x), Quaternion.identity);
+				Instantiate(randomTile, new Vector3((-1) * (s + 0.5f), y, y), Quaternion.identity);
 			}
 
 			// Side walls sit just outside the outermost column, at ±(width/2 + 0.5).
-			Instantiate(wall, new Vector3((stageWidth / 2) + 0.5f, x + wallSpawnVerticalOffset, x), Quaternion.identity);
-			Instantiate(wall, new Vector3((-1) * ((stageWidth / 2) + 0.5f), x + wallSpawnVerticalOffset, x), Quaternion.identity);
+			Instantiate(wall, new Vector3((stageWidth / 2) + 0.5f, y + wallSpawnVerticalOffset, y), Quaternion.identity);
+			Instantiate(wall, new Vector3((-1) * ((stageWidth / 2) + 0.5f), y + wallSpawnVerticalOffset, y), Quaternion.identity);
 
 		} else {
 			randomTile = randTile();
-			Instantiate(randomTile, new Vector3(0, x, x), Quaternion.identity);
+			Instantiate(randomTile, new Vector3(0, y, y), Quaternion.identity);
 
 			for(int s = 0; s < (stageWidth / 2); s++){
 				randomTile = randTile();
-				Instantiate(randomTile, new Vector3(s + 1, x, x), Quaternion.identity);
+				Instantiate(randomTile, new Vector3(s + 1, y, y), Quaternion.identity);
 
 				randomTile = randTile();
-				Instantiate(randomTile, new Vector3((-1) * (s + 1), x, x), Quaternion.identity);
+				Instantiate(randomTile, new Vector3((-1) * (s + 1), y, y), Quaternion.identity);
 			}
 
-			Instantiate(wall, new Vector3((stageWidth / 2) + 1, x + wallSpawnVerticalOffset ,x), Quaternion.identity);
-			Instantiate(wall, new Vector3((-1) * ((stageWidth / 2) + 1), x + wallSpawnVerticalOffset, x), Quaternion.identity);
+			Instantiate(wall, new Vector3((stageWidth / 2) + 1, y + wallSpawnVerticalOffset ,y), Quaternion.identity);
+			Instantiate(wall, new Vector3((-1) * ((stageWidth / 2) + 1), y + wallSpawnVerticalOffset, y), Quaternion.identity);
 		}
 	}
 
@@ -352,28 +352,28 @@ public class BoardController : MonoBehaviour {
 		return tile0;
 	}
 
-	private void spawnWallsRow(float x){
+	private void spawnWallsRow(float y){
 		if(stageWidth % 2 == 0){
 			for(int s = 0; s <= stageWidth / 2; s++){
-				Instantiate(wall, new Vector3(s + 0.5f, x + wallSpawnVerticalOffset, x), Quaternion.identity);
-				Instantiate(wall, new Vector3((-1) * (s + 0.5f), x + wallSpawnVerticalOffset, x), Quaternion.identity);
+				Instantiate(wall, new Vector3(s + 0.5f, y + wallSpawnVerticalOffset, y), Quaternion.identity);
+				Instantiate(wall, new Vector3((-1) * (s + 0.5f), y + wallSpawnVerticalOffset, y), Quaternion.identity);
 
 				// Torches go on half columns 1 and 4 (s - 1 divisible by 3), mirrored on both
 				// sides.
 				if((s - 1) % 3 == 0){
-					Instantiate(torch, new Vector3(s + 0.5f, x + GameCons.torchYOffset, x + GameCons.torchZOffset), Quaternion.identity);
-					Instantiate(torch, new Vector3((-1) * (s + 0.5f), x + GameCons.torchYOffset, x + GameCons.torchZOffset), Quaternion.identity);
+					Instantiate(torch, new Vector3(s + 0.5f, y + GameCons.torchYOffset, y + GameCons.torchZOffset), Quaternion.identity);
+					Instantiate(torch, new Vector3((-1) * (s + 0.5f), y + GameCons.torchYOffset, y + GameCons.torchZOffset), Quaternion.identity);
 				}
 			}
 		} else {
-			Instantiate(wall, new Vector3(0, x + wallSpawnVerticalOffset, x), Quaternion.identity);
+			Instantiate(wall, new Vector3(0, y + wallSpawnVerticalOffset, y), Quaternion.identity);
 			for(int s = 0; s <= stageWidth / 2; s++){
-				Instantiate(wall, new Vector3(s + 1, x + wallSpawnVerticalOffset, x), Quaternion.identity);
-				Instantiate(wall, new Vector3((-1) * (s + 1), x + wallSpawnVerticalOffset, x), Quaternion.identity);
+				Instantiate(wall, new Vector3(s + 1, y + wallSpawnVerticalOffset, y), Quaternion.identity);
+				Instantiate(wall, new Vector3((-1) * (s + 1), y + wallSpawnVerticalOffset, y), Quaternion.identity);
 
 				if(s % 2 == 0){
-					Instantiate(torch, new Vector3(s + 1, x + GameCons.torchYOffset, x + GameCons.torchZOffset), Quaternion.identity);
-					Instantiate(torch, new Vector3((-1) * (s + 1), x + GameCons.torchYOffset, x + GameCons.torchZOffset), Quaternion.identity);
+					Instantiate(torch, new Vector3(s + 1, y + GameCons.torchYOffset, y + GameCons.torchZOffset), Quaternion.identity);
+					Instantiate(torch, new Vector3((-1) * (s + 1), y + GameCons.torchYOffset, y + GameCons.torchZOffset), Quaternion.identity);
 				}
 			}
 		}
@@ -426,11 +426,11 @@ public class BoardController : MonoBehaviour {
 		}
 	}
 
-	public static int countTile(int x){
+	public static int countTile(int tileValue){
 		int count = 0;
 		for(int y = 0; y < stageHeight; y++){
 			for(int col = 0; col < stageWidth; col++){
-				if(board[col, y] == x){
+				if(board[col, y] == tileValue){
 					count++;
 				}
 			}

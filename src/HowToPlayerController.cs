@@ -839,26 +839,26 @@ public class HowToPlayerController : PlayerController
             done = true;
             int xNum = Random.Range(0, BoardController.stageWidth);
             int yNum = Random.Range(0, BoardController.stageHeight);
-            Vector3 v3 = BoardController.getWorldCoor(xNum, yNum);
-            RaycastHit2D hit = Physics2D.Raycast(v3, new Vector2(0, -0.2f), 0.2f, GameCons.itemLayerMask);
+            Vector3 pos = BoardController.getWorldCoor(xNum, yNum);
+            RaycastHit2D hit = Physics2D.Raycast(pos, new Vector2(0, -0.2f), 0.2f, GameCons.itemLayerMask);
             if (hit.collider != null)
             {
                 done = false;
             }
-            hit = Physics2D.Raycast(v3, new Vector2(0, -0.2f), 0.2f, GameCons.playerOneLayerMask);
+            hit = Physics2D.Raycast(pos, new Vector2(0, -0.2f), 0.2f, GameCons.playerOneLayerMask);
             if (hit.collider != null)
             {
                 done = false;
             }
-            hit = Physics2D.Raycast(v3, new Vector2(0, -0.2f), 0.2f, GameCons.playerTwoLayerMask);
+            hit = Physics2D.Raycast(pos, new Vector2(0, -0.2f), 0.2f, GameCons.playerTwoLayerMask);
             if (hit.collider != null)
             {
                 done = false;
             }
             if (done)
             {
-                v3.z = v3.y + GameCons.laserItemZOffset;
-                laserItemClone = Instantiate(laserItem, v3, Quaternion.identity) as GameObject;
+                pos.z = pos.y + GameCons.laserItemZOffset;
+                laserItemClone = Instantiate(laserItem, pos, Quaternion.identity) as GameObject;
                 // The pickup is tilted 35 degrees, which sets it apart from a fired laser.
                 laserItemClone.transform.Rotate(new Vector3(0, 0, 35f));
             }

@@ -58,10 +58,10 @@
 				// The visual reset and the board reset must both happen, or the tile colour and
 				// the board state fall out of step.
 				coll.gameObject.SendMessage("colorFloor", "default");
-            	Vector2 t = BoardController.getBoardPos(coll.gameObject.transform.position);
+            	Vector2 boardPos = BoardController.getBoardPos(coll.gameObject.transform.position);
             	// Assumes getBoardPos returns an in-range cell for any tile position; the cast
             	// truncates toward zero.
-            	BoardController.board[(int)t[0], (int)t[1]] = GameCons.OBJECT_ZERO;
+            	BoardController.board[(int)boardPos[0], (int)boardPos[1]] = GameCons.OBJECT_ZERO;
         	}
         	//如果激光碰到角色（角色）
 			if(coll.gameObject.tag == "PlayerOne" || coll.gameObject.tag == "PlayerTwo")

@@ -210,30 +210,29 @@ public class PlayerTwoBotController : PlayerController {
                     arrowAngle = 180f;
                 }
 
-                // Grid offsets from this bot to the other player: opp is the x difference and adj
-                // is the y difference.
-                float opp = playerPos[0] - currentX;
-                float adj = playerPos[1] - currentY;
+                // Grid offsets from this bot to the other player.
+                float xDiff = playerPos[0] - currentX;
+                float yDiff = playerPos[1] - currentY;
 
                 // Standing on the same tile as the target leaves the arrow pointing in the facing
                 // direction.
-                if (opp == 0 && adj == 0) {
+                if (xDiff == 0 && yDiff == 0) {
                     // do nothing
                 } else {
                     float newAngle = arrowAngle;
 
-                    if (opp == 0) {
-                        if (adj > 0) {
+                    if (xDiff == 0) {
+                        if (yDiff > 0) {
                             newAngle = 90;
-                        } else if (adj < 0) {
+                        } else if (yDiff < 0) {
                             newAngle = 270;
                         }
                     } else {
                         // Atan only returns -90..90 degrees, so targets to the left get 180 added.
-                        // For example, opp -1 and adj 1 gives -45 + 180 = 135 degrees.
-                        newAngle = Mathf.Atan(adj / opp) * Mathf.Rad2Deg;
+                        // For example, xDiff -1 and yDiff 1 gives -45 + 180 = 135 degrees.
+                        newAngle = Mathf.Atan(yDiff / xDiff) * Mathf.Rad2Deg;
 
-                        if (opp < 0) {
+                        if (xDiff < 0) {
                             newAngle += 180;
                         }
                     }
@@ -827,15 +826,15 @@ public class PlayerTwoBotController : PlayerController {
     /// bomb-free square comes up.
     /// </summary>
     private void moveRandomNoBombs(){
-        bool bombFound = false;
+        bool freeSquareFound = false;
         for (int i = 0; i < 8; i ++) {
             Vector2 pos = getNewSquare(i);
             if (!checkOOB(pos) && !BoardController.containsBomb(pos)) {
-                bombFound = true;
+                freeSquareFound = true;
             }
         }
 
-        if (bombFound) {
+        if (freeSquareFound) {
             int newSquare = 0;
             bool bounds = true;
             bool bomb = true;
