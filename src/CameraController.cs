@@ -20,12 +20,12 @@ public class CameraController : MonoBehaviour {
 			// Each frame picks a fresh random offset within shakeIntensity; z is then forced back
 			// so only x and y jitter.
 			Vector3 tempPos = Random.insideUnitSphere * shakeIntensity;
-			tempPos.z = -20;
+			tempPos.z = GameCons.camPos.z;
 			transform.position = tempPos;
 			shakeTime -= Time.deltaTime;
 		}
 		else{
-			transform.position = new Vector3(0,0,-20);
+			transform.position = GameCons.camPos;
 		}
 	}
 

@@ -69,8 +69,7 @@ public class GameCons : MonoBehaviour {
 	public static float shakeTime = 0.15f;
 
 	/// <summary>
-	/// Resting camera position; CameraController hardcodes the same z of -20, so both must change
-	/// together.
+	/// Resting camera position, which CameraController returns to after a shake.
 	/// </summary>
 	public static Vector3 camPos = new Vector3(0, 0, -20.0f);
 }
